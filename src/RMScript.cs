@@ -502,7 +502,7 @@ public partial class RMScript : RandomMap
         }
     }
 
-    public Dictionary<string, TerrainData> terrainList = new Dictionary<string, TerrainData>();
+    public Dictionary<string, TerrainData> terrainList = new Dictionary<string, TerrainData>() { { "Persian Valley", new TerrainData() { RegionType = TerrainPickerRegionType.Egypt } } };
     public Dictionary<TerrainPickerRegionType, AnimalCollective> animalList = new Dictionary<TerrainPickerRegionType, AnimalCollective>();
     
     private string m_PopupTextResourceBonus = "{61954}";
