@@ -6,7 +6,7 @@ var map = new RMScript();
 foreach (string arg in args)
 {
     string[] pair = arg.Split('=', 2);
-    map.Variables[pair[0]] = pair.Length > 1 ? pair[1] : "";
+    map.Variables[pair[0]] = pair[1];
 }
 map.Main();
 
