@@ -228,7 +228,7 @@ public partial class RMScript : RandomMap
     {
         bool bIsREPEAT = VariableGet("IsREPEAT", false);
 
-        bool bIsELITE = VariableGet("bIsELITE", false);
+        bool bIsELITE = VariableGet("IsELITE", false);
         bool bIsLEGENDARY = VariableGet("IsLEGENDARY", false);
         Info("MAP SETTINGS: bIsREPEAT:[" + bIsREPEAT + "], bIsELITE:[" + bIsELITE + "], bIsLEGENDARY:[" + bIsLEGENDARY + "], region:[" + region + "]");
 

@@ -166,10 +166,10 @@ public class RMScriptTests
         Assert.Equal([fortressHealth, .. towerHealth], Effects(legendary, "UtilsCT_ModifyUnitHealth_P2"));
         Assert.Equal([.. Ranged("Pe_Bldg_Fortress"), .. Ranged("Pe_Bldg_GuardTower")], Effects(legendary, "UtilsCT_ModifyUnitRangedDPS_P2"));
 
-        var elite = RunQuest("bIsELITE=true");
+        var elite = RunQuest("IsELITE=true");
         Assert.Equal(["268", "59", "-1", "58", "-1", "57", "53", "54"], Trigger(elite, "p2setWallsAndTowersToAge4").Effects.Select(effect => effect.Split(", ")[1]));
 
-        var wallsS = RunQuest("bIsELITE=true", "SetWallsAndTowersToAgeS=true");
+        var wallsS = RunQuest("IsELITE=true", "SetWallsAndTowersToAgeS=true");
         Assert.Equal(["53", "54", "268", "57", "58", "59", "302"], Trigger(wallsS, "p2setWallsAndTowersToAgeS").Effects.Select(effect => effect.Split(", ")[1]));
         Assert.DoesNotContain(wallsS.Triggers, trigger => trigger.Name == "p2setWallsAndTowersToAge4");
 
