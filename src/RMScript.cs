@@ -46,8 +46,8 @@ public partial class RMScript : RandomMap
                     // the player has all four tiers at once.
                     for (int techAge = 1; techAge <= 4; techAge++)
                     {
-                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechWAL, techAge), (int) 2);
-                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechTOW, techAge), (int) 2);
+                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechWAL, techAge), m_TechStatusActive);
+                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechTOW, techAge), m_TechStatusActive);
                     }
 
                 }
@@ -92,28 +92,28 @@ public partial class RMScript : RandomMap
     {
         CreateTrigger("p" + playerId + "setWallsAndTowersToAgeS");
 
-        TriggerEffect_SetTechStatus(playerId, 53, (int) 2); // HUGE_WALLS
-        TriggerEffect_SetTechStatus(playerId, 54, (int) 2); // HUGE_TOWERS
-        TriggerEffect_SetTechStatus(playerId, 268, (int) 2); // WOODEN_WALLS
+        TriggerEffect_SetTechStatus(playerId, 53, m_TechStatusActive); // HUGE_WALLS
+        TriggerEffect_SetTechStatus(playerId, 54, m_TechStatusActive); // HUGE_TOWERS
+        TriggerEffect_SetTechStatus(playerId, 268, m_TechStatusActive); // WOODEN_WALLS
 
         // Civ 5 gets its own three tower techs in place of the medium/small/tiny tower techs. Both
         // branches activate tech 302.
         if (UtilsCH_IsCivMatching(playerId, 5))
         {
             // chinese towers
-            TriggerEffect_SetTechStatus(playerId, 1502, (int) 2);
-            TriggerEffect_SetTechStatus(playerId, 1503, (int) 2);
-            TriggerEffect_SetTechStatus(playerId, 1504, (int) 2);
+            TriggerEffect_SetTechStatus(playerId, 1502, m_TechStatusActive);
+            TriggerEffect_SetTechStatus(playerId, 1503, m_TechStatusActive);
+            TriggerEffect_SetTechStatus(playerId, 1504, m_TechStatusActive);
 
             // additional walls
-            TriggerEffect_SetTechStatus(playerId, 302, (int) 2);
+            TriggerEffect_SetTechStatus(playerId, 302, m_TechStatusActive);
         }
         else
         {
-            TriggerEffect_SetTechStatus(playerId, 57, (int) 2); // MEDIUM_TOWERS
-            TriggerEffect_SetTechStatus(playerId, 58, (int) 2); // SMALL_TOWERS
-            TriggerEffect_SetTechStatus(playerId, 59, (int) 2); // TINY_TOWERS
-            TriggerEffect_SetTechStatus(playerId, 302, (int) 2); // ADDITIONAL_WALLING
+            TriggerEffect_SetTechStatus(playerId, 57, m_TechStatusActive); // MEDIUM_TOWERS
+            TriggerEffect_SetTechStatus(playerId, 58, m_TechStatusActive); // SMALL_TOWERS
+            TriggerEffect_SetTechStatus(playerId, 59, m_TechStatusActive); // TINY_TOWERS
+            TriggerEffect_SetTechStatus(playerId, 302, m_TechStatusActive); // ADDITIONAL_WALLING
         }
 
 
@@ -152,7 +152,7 @@ public partial class RMScript : RandomMap
                 break;
             }
 
-            TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId, techAge), (int) 2);
+            TriggerEffect_SetTechStatus(playerId, UtilsCH_GetAgeTechID(playerId, techAge), m_TechStatusActive);
         }
     }
 
