@@ -10,7 +10,7 @@ public partial class RMScript : RandomMap
     private void AddSpecialEnemyBoosts(bool bIsElite, bool bIsLegendary, int nTeam, bool upgradeTech)
     {
         // Index 0 is never visited, and the loop stops before cNumberPlayers.
-        for (int loop = 1; loop < base.cNumberPlayers; loop++)
+        for (int loop = 1; loop < cNumberPlayers; loop++)
         {
             if (GetPlayerTeam(loop) == nTeam)
             {
@@ -68,17 +68,12 @@ public partial class RMScript : RandomMap
                         a5 = 15 * 60;
                     }
 
-                    var tech1 = new TechLevelSet(1);
-                    var tech2 = new TechLevelSet(2);
-                    var tech3 = new TechLevelSet(3);
-                    var tech4 = new TechLevelSet(4);
-
                     // Each tech set's level matches the order of the delays, so set 1 uses a2 and
                     // set 4 uses a5.
-                    UtilsCH_UpgradeTech(loop, tech1, a2, true);
-                    UtilsCH_UpgradeTech(loop, tech2, a3, true);
-                    UtilsCH_UpgradeTech(loop, tech3, a4, true);
-                    UtilsCH_UpgradeTech(loop, tech4, a5, true);
+                    UtilsCH_UpgradeTech(loop, new TechLevelSet(1), a2, true);
+                    UtilsCH_UpgradeTech(loop, new TechLevelSet(2), a3, true);
+                    UtilsCH_UpgradeTech(loop, new TechLevelSet(3), a4, true);
+                    UtilsCH_UpgradeTech(loop, new TechLevelSet(4), a5, true);
                 }
             }
         }
@@ -128,9 +123,7 @@ public partial class RMScript : RandomMap
         // upgrade all the techs
         if (upgradeTech)
         {
-            var tech1 = new TechLevelSet(age);
-
-            UtilsCH_UpgradeTech(playerId, tech1, 0);
+            UtilsCH_UpgradeTech(playerId, new TechLevelSet(age), 0);
         }
 
 
