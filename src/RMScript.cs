@@ -10,25 +10,25 @@ public partial class RMScript : RandomMap
     private void AddSpecialEnemyBoosts(bool bIsElite, bool bIsLegendary, int nTeam, bool upgradeTech)
     {
         // Index 0 is never visited, and the loop stops before cNumberPlayers.
-        for (int loop = 1; loop < cNumberPlayers; loop++)
+        for (int player = 1; player < cNumberPlayers; player++)
         {
-            if (GetPlayerTeam(loop) == nTeam)
+            if (GetPlayerTeam(player) == nTeam)
             {
-                if (IsPlayerHuman(loop))
+                if (IsPlayerHuman(player))
                 {
                     continue;
                 }
-                UtilsCT_ModifyUnitHealth(loop, UtilsCH_GetFortress(loop), 15000f, 0f);
+                UtilsCT_ModifyUnitHealth(player, UtilsCH_GetFortress(player), 15000f, 0f);
                 
                 if (bIsLegendary)
                 {
-                    UtilsCT_ModifyUnitRangedDPS(loop, UtilsCH_GetFortress(loop), 0f, 0.5f, 0.5f, 0.5f);
+                    UtilsCT_ModifyUnitRangedDPS(player, UtilsCH_GetFortress(player), 0f, 0.5f, 0.5f, 0.5f);
                 }
 
                 if (bIsLegendary)
                 {
-                    UtilsCT_ModifyUnitHealth(loop, UtilsCH_GetGuardtower(loop), 5000f, 0f);
-                    UtilsCT_ModifyUnitRangedDPS(loop, UtilsCH_GetGuardtower(loop), 0f, 0.5f, 0.5f, 0.5f);
+                    UtilsCT_ModifyUnitHealth(player, UtilsCH_GetGuardtower(player), 5000f, 0f);
+                    UtilsCT_ModifyUnitRangedDPS(player, UtilsCH_GetGuardtower(player), 0f, 0.5f, 0.5f, 0.5f);
                 }
 
                 // When the SetWallsAndTowersToAgeS variable is set, it takes precedence: the
@@ -36,18 +36,18 @@ public partial class RMScript : RandomMap
                 // are set.
                 if (VariableGet("SetWallsAndTowersToAgeS", false))
                 {
-                    SetWallsAndTowersToAgeS(loop);
+                    SetWallsAndTowersToAgeS(player);
                 }
                 else if (bIsElite | bIsLegendary)
                 {
-                    CreateTrigger("p" + loop + "setWallsAndTowersToAge4");
+                    CreateTrigger("p" + player + "setWallsAndTowersToAge4");
 
                     // Wall and tower techs are activated for every age from 1 to 4 inclusive, so
                     // the player has all four tiers at once.
                     for (int techAge = 1; techAge <= 4; techAge++)
                     {
-                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechWAL, techAge), m_TechStatusActive);
-                        TriggerEffect_SetTechStatus(loop, UtilsCH_GetMiscTechByTypeAndAge(loop, MiscTechType.TechTOW, techAge), m_TechStatusActive);
+                        TriggerEffect_SetTechStatus(player, UtilsCH_GetMiscTechByTypeAndAge(player, MiscTechType.TechWAL, techAge), m_TechStatusActive);
+                        TriggerEffect_SetTechStatus(player, UtilsCH_GetMiscTechByTypeAndAge(player, MiscTechType.TechTOW, techAge), m_TechStatusActive);
                     }
 
                 }
@@ -70,10 +70,10 @@ public partial class RMScript : RandomMap
 
                     // Each tech set's level matches the order of the delays, so set 1 uses a2 and
                     // set 4 uses a5.
-                    UtilsCH_UpgradeTech(loop, new TechLevelSet(1), a2, true);
-                    UtilsCH_UpgradeTech(loop, new TechLevelSet(2), a3, true);
-                    UtilsCH_UpgradeTech(loop, new TechLevelSet(3), a4, true);
-                    UtilsCH_UpgradeTech(loop, new TechLevelSet(4), a5, true);
+                    UtilsCH_UpgradeTech(player, new TechLevelSet(1), a2, true);
+                    UtilsCH_UpgradeTech(player, new TechLevelSet(2), a3, true);
+                    UtilsCH_UpgradeTech(player, new TechLevelSet(3), a4, true);
+                    UtilsCH_UpgradeTech(player, new TechLevelSet(4), a5, true);
                 }
             }
         }
@@ -247,17 +247,17 @@ public partial class RMScript : RandomMap
 
         
         // Match technologies for humanPlayer to the researched techs for their civ.
-        var tech1 = new TechLevelSet();
+        var humanTechLevels = new TechLevelSet();
         // Every category is set to level 4 with a delay of 0, so the human player starts fully
         // upgraded.
-        tech1.PlayerAge = 4;
-        tech1.INF_TechLevel = 4;
-        tech1.ARC_TechLevel = 4;
-        tech1.CAV_TechLevel = 4;
-        tech1.SIE_TechLevel = 4;
-        tech1.SPC_TechLevel = 4;
-        tech1.ARM_TechLevel = 4;
-        UtilsCH_UpgradeTech(humanPlayer, tech1, 0);
+        humanTechLevels.PlayerAge = 4;
+        humanTechLevels.INF_TechLevel = 4;
+        humanTechLevels.ARC_TechLevel = 4;
+        humanTechLevels.CAV_TechLevel = 4;
+        humanTechLevels.SIE_TechLevel = 4;
+        humanTechLevels.SPC_TechLevel = 4;
+        humanTechLevels.ARM_TechLevel = 4;
+        UtilsCH_UpgradeTech(humanPlayer, humanTechLevels, 0);
 
         //phase 0 -- defenders
         HandleDefenders();
