@@ -38,7 +38,7 @@ public partial class RMScript : RandomMap
                 {
                     SetWallsAndTowersToAgeS(player);
                 }
-                else if (bIsElite | bIsLegendary)
+                else if (bIsElite || bIsLegendary)
                 {
                     CreateTrigger("p" + player + "setWallsAndTowersToAge4");
 
